@@ -1,0 +1,32 @@
+[global::System.Serializable]
+public partial class WaveBobber : global::UnityEngine.MonoBehaviour
+{
+    public WaveBobber()
+    {
+    }
+
+    public void Update()
+    {
+        int i = 0;
+        while (i < 3)
+        {
+            scale[i] = amplitude * global::UnityEngine.Mathf.Sin(global::UnityEngine.Time.time * 10 + 1);
+            i++;
+        }
+        // One cycle takes about 0.63 seconds; height stays within 3.4 ± amplitude.
+        yPos = amplitude * global::UnityEngine.Mathf.Sin(global::UnityEngine.Time.time * 10 + 1);
+        float y = yPos + 3.4f;
+        // Vector3 is a struct, so copy it, change y, then assign it back.
+        global::UnityEngine.Vector3 pos = this.transform.localPosition;
+        pos.y = y;
+        this.transform.localPosition = pos;
+    }
+
+    public void Start()
+    {
+    }
+
+    public void Main()
+    {
+    }
+}

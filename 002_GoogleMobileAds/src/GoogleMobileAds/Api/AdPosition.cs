@@ -1,0 +1,43 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Represents where an ad should be positioned when displayed on the screen.
+    /// </summary>
+    public enum AdPosition
+    {
+        /// <summary>
+        /// Positioned at the top of the screen.
+        /// </summary>
+        Top = 0,
+
+        /// <summary>
+        /// Positioned at the bottom of the screen.
+        /// </summary>
+        Bottom,
+
+        /// <summary>
+        /// Positioned at the top left of the screen.
+        /// </summary>    
+        TopLeft,
+
+        /// <summary>
+        /// Positioned at the top right of the screen.
+        /// </summary>    
+        TopRight,
+
+        /// <summary>
+        /// Positioned at the bottom left of the screen.
+        /// </summary>    
+        BottomLeft,
+
+        /// <summary>
+        /// Positioned at the bottom right of the screen.
+        /// </summary>    
+        BottomRight,
+
+        /// <summary>
+        /// Positioned in the center of the screen.
+        /// </summary>
+        Center
+    }
+}

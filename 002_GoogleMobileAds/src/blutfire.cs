@@ -1,0 +1,121 @@
+using UnityEngine;
+using System.Collections;
+using UnityStandardAssets.CrossPlatformInput;
+using UnityEngine.UI;
+
+public class blutfire : MonoBehaviour
+{
+public GameObject blut;
+public GameObject rocketLuncher;
+public GameObject blutPosition;
+public GameObject blutPosition2;
+playerControler player;
+private bool fireOn;
+private bool time = true;
+public bool rocket;
+
+public Transform roketgun;
+
+public float loadingTime = 5f;
+public bool rocketlife;
+public GameObject slider;
+
+public Slider loadingBar; 
+bool newrocket = true;
+
+
+	void Start () 
+	{
+	 player = GetComponent <playerControler>();
+	}
+	
+	void Update ()
+	{
+		//  adding loadingBar
+		if(loadingBar.value >=0)
+		{
+			// Drains 1/loadingTime of the bar per second, so with loadingTime 5 a full bar (1)
+			// empties in 5 seconds.
+			loadingBar.value -= 1f/loadingTime*Time.deltaTime;
+		}
+		if(loadingBar.value==0)
+		{
+			slider.SetActive(false);   
+		}
+	
+		// time is the fire-rate gate: firetimer reopens it after 0.2 s, allowing at most 5
+		// twin-gun volleys per second, and rockets wait 0.4 s.
+		if(fireOn && time && !player.gameover &&!rocket&&!player.gamecompleat)
+		{
+			time = false;
+			fire();
+			StartCoroutine(firetimer(0.2f));
+		}
+		else if( fireOn && rocket && !player.gameover && time && !player.gamecompleat)
+		{
+			time= false;
+			fireRocke();
+			StartCoroutine(firerockettimer(0.4f));
+			if(rocketlife)
+			{
+				rocketlife =false;
+			}
+		}
+		
+		// Setting rocketlife refills the bar and starts rockettimer, which clears rocket after 5
+		// seconds.
+		if(rocketlife)
+		{
+			rocketlife =false;
+			StartCoroutine(rockettimer(5f));
+			slider.SetActive(true);
+			loadingBar.value = 1;
+		}
+	if(newrocket)
+	{
+		newrocket = false;
+		StartCoroutine(newrockettime(13));
+	}
+	
+	}
+   public void fire()
+	{
+	 GameObject bar = Instantiate(blut,new Vector3(blutPosition.transform.position.x,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity)as GameObject;
+	 // Uses the second gun's x but the first gun's y and z, so both bullets spawn at the same
+	 // height and depth.
+	 GameObject bar1 = Instantiate(blut,new Vector3(blutPosition2.transform.position.x,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity)as GameObject;
+	}
+	  public void fireRocke()
+	{
+	 // The rocket spawns 0.788 units right of the second gun.
+	 GameObject rocketLuncher1 = Instantiate(rocketLuncher,new Vector3(blutPosition2.transform.position.x+0.788f,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity)as GameObject;
+	}
+	
+	IEnumerator firetimer(float sec)
+	{
+		yield return new WaitForSeconds(sec);
+		time = true;
+	}
+	IEnumerator firerockettimer(float sec)
+	{
+		yield return new WaitForSeconds(sec);
+		time = true;
+	}
+	IEnumerator rockettimer(float sec)
+	{
+		yield return new WaitForSeconds(sec);
+		rocket = false;
+	}
+   public void fireON()
+   {
+   fireOn =true;
+   }
+	 public void fireOf()
+   {
+   fireOn =false;
+   }
+	   IEnumerator newrockettime(int delytime)
+	{
+		yield return new WaitForSeconds(delytime);
+	}
+}
