@@ -101,13 +101,12 @@ public class EnemyCar : MonoBehaviour
         if (!nextbomb && slowSpeed)
         {
             nextbomb = true;
-
+            StartCoroutine(newbomb(10));
         }
 
-        // Here -turn * -1 equals turn, so this assignment keeps the value unchanged.
         if (transform.position.x > 6.4f || transform.position.x < -6)
         {
-            turn = -turn * -1;
+            turn = -turn;
 
         }
 
@@ -152,7 +151,7 @@ public class EnemyCar : MonoBehaviour
             Destroy(other.gameObject);
         }
 
-        if (other.gameObject.tag == "trfic")
+        if (other.gameObject.tag == "trafic")
         {
             // Contact with another car steers away from it by 0.5 per frame, and the early return
             // skips the side-wall steering below.

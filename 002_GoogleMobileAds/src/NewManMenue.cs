@@ -57,6 +57,7 @@ public class NewManMenue : MonoBehaviour {
     public Slider soundSlider;
 	RewardBasedVideoAd rewardBasedVideo;
 	void Start () {
+        AdsManager.Instance.InitializeAds();
         ScoreText.text = PlayerPrefs.GetInt("totalScore").ToString();
         ScoreText2.text = PlayerPrefs.GetInt("totalScore").ToString();
 

@@ -48,6 +48,7 @@ public class playerControler : MonoBehaviour {
     void Start () {
         gamemanager = GameObject.Find("Game manager").GetComponent<Gamemanager>();
         hit_sound = GetComponent<AudioSource>();
+        lastPosition = transform.position;
         // Enemy cars appear in every mode except "free"; an unset mode reads as empty and still
         // gets enemies.
         if (PlayerPrefs.GetString("mode") != "free")
@@ -201,6 +202,8 @@ public class playerControler : MonoBehaviour {
             }    
 
         }
+        distanceTravelled += Vector3.Distance(transform.position, lastPosition);
+        lastPosition = transform.position;
         //placing finish line on the track to finsh the level
         if (distanceTravelled + 200 > MaxDistance && !lastLevel && !finishline)
         {
