@@ -35,7 +35,10 @@ public static class Program
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (w[0])
         {
-            case "tap": Tap(w[1], w.Length > 2 ? w[2] : null); break;
+            case "tap":
+                Tap(w[1], w.Length > 2 ? w[2] : null);
+                Host.Frame();
+                break;
             case "key": Host.Key(Enum.Parse<KeyCode>(w[1])); break;
             case "tilt": Host.Tilt(Number(w[1])); break;
             case "drag": Host.Drag(Number(w[1]), Number(w[2])); break;
@@ -49,7 +52,7 @@ public static class Program
         }
     }
 
-    /// <summary>Runs the public method of the first active behaviour that has it, as a button does.</summary>
+    /// <summary>Runs the public method of the first active behaviour that has it, as a button does in a frame.</summary>
     static void Tap(string method, string argument)
     {
         foreach (MonoBehaviour b in Host.Behaviours)

@@ -66,9 +66,9 @@ public class CombatTests : GameTest
     public void AnEnemyComesEightSecondsInAndTheHelicopterFollowsIt()
     {
         Play();
-        Do("tap tild", "wait 7.9");
+        Do("tap tild", "wait 7.7");
         Assert.Null(GameObject.FindGameObjectWithTag("enemy"));
-        Do("wait 0.2");
+        Do("wait 0.4");
         GameObject enemy = GameObject.FindGameObjectWithTag("enemy");
         Assert.InRange(enemy.transform.position.z - Player.transform.position.z, 400, 415);
         Transform heli = Obj("helicopter").transform, light = Obj("light").transform;

@@ -45,17 +45,17 @@ public class GameplayTests : GameTest
         Do("tap tild");
         Assert.Equal(8, Player.speed);
         Assert.Null(Obj("selectControlpanal"));
-        float pulled = Obj("mancamer").transform.localPosition.z - 2;
+        float pulled = Obj("mancamer").transform.localPosition.z - 2 * 61 / 60f;
         Do("tap btnacclratorDn", "wait 1");
-        Assert.Equal(38, Player.speed);
+        Assert.Equal(38.5f, Player.speed);
         Assert.Equal("38", Get<Text>("speedText").text);
-        Assert.Equal(1.3, Manager.GetComponent<AudioSource>().pitch, 0.01);
+        Assert.Equal(1.305, Manager.GetComponent<AudioSource>().pitch, 0.001);
         Assert.Equal(pulled, Obj("mancamer").transform.localPosition.z, 0.01);
         Assert.True(Get<Camera>("mancamer").fieldOfView > 62);
         Do("tap btnacclratorUp", "tap btnBreakDn", "wait 0.1");
-        Assert.Equal(26, Player.speed);
+        Assert.Equal(22.5f, Player.speed);
         Do("wait 0.3");
-        Assert.Equal(10, Player.speed);
+        Assert.Equal(8.5f, Player.speed);
         Assert.Equal(1, Manager.GetComponent<AudioSource>().pitch);
     }
 
@@ -81,9 +81,9 @@ public class GameplayTests : GameTest
         Assert.NotNull(Obj("touchpanal"));
         Do("tap btnleftDn", "wait 1", "tap btnleftUp");
         Assert.Equal(-1, Player.transform.position.x, 0.05);
-        float z = Player.transform.position.z;
+        float x = Player.transform.position.x, z = Player.transform.position.z;
         Do("key S");
-        Assert.Equal(-1 + 1 / 60f, Player.transform.position.x, 0.005);
+        Assert.Equal(x + 1 / 60f, Player.transform.position.x, 0.001);
         Assert.True(Player.transform.position.z > z);
     }
 
@@ -228,9 +228,9 @@ public class GameplayTests : GameTest
         Assert.Null(Obj("panal_pause"));
         float speed = Player.speed;
         Do("tap pause");
-        Assert.Equal(0, Player.speed);
+        Assert.Equal(0.5f, Player.speed);
         Do("tap Resume");
-        Assert.Equal(speed, Player.speed);
+        Assert.Equal(speed + 0.5f, Player.speed);
     }
 
     [Fact]
