@@ -41,7 +41,7 @@ public class ViewsAndAdsTests : GameTest
         Play();
         Do("tap tild", "tap btnacclratorDn", "wait 2");
         Vector3 offset = Obj("fallowPlayer").transform.position - Player.transform.position;
-        Assert.Equal(new Vector3(0, 10 - 0.614f, -20).ToString(), offset.ToString());
+        Assert.Equal(0, Vector3.Distance(new Vector3(0, 10 - 0.614f, -20), offset), 0.001);
         Transform orbit = Obj("orbitCamera").transform;
         Vector3 toPlayer = (Player.transform.position - orbit.position).normalized;
         Assert.Equal(1, Vector3.Dot(orbit.TransformDirection(Vector3.forward), toPlayer), 0.001);

@@ -18,7 +18,7 @@ namespace UnityEngine
         public static IEnumerable<MonoBehaviour> Behaviours => Engine.Running();
 
         /// <summary>Empties the scene, the saved preferences and Unity Ads' state, as on a fresh install.</summary>
-        public static void Reset(int seed = 1)
+        public static void Reset()
         {
             foreach (GameObject g in Engine.objects) g.destroyed = true;
             Engine.objects.Clear();
@@ -28,7 +28,7 @@ namespace UnityEngine
             Application.quit = false;
             Application.pending = null;
             Input.acceleration = Vector3.zero;
-            Random.source = new System.Random(seed);
+            Random.source = new System.Random(1);
             Monetization.Monetization.isInitialized = false;
         }
 
