@@ -98,8 +98,6 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();

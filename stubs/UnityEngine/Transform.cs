@@ -35,11 +35,7 @@ namespace UnityEngine
             set => localRotation = up is null ? value : Quaternion.Inverse(up.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         /// <summary>Setting the parent keeps the world position and rotation.</summary>
         public Transform parent
