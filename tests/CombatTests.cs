@@ -27,6 +27,14 @@ public class CombatTests : GameTest
         Assert.Equal(0, Get<blutfire>("player").loadingBar.value);
         Do("wait 0.5");
         Assert.NotEmpty(GameObject.FindGameObjectsWithTag("bullet"));
+        blutfire guns = Get<blutfire>("player");
+        Do("tap fireOf", "wait 0.3");
+        guns.rocket = guns.rocketlife = true;
+        Do("tap fireON", "wait 0.1");
+        Assert.NotNull(Obj("slider"));
+        Do("wait 5");
+        Assert.False(guns.rocket);
+        Assert.Null(Obj("slider"));
     }
 
     [Theory]

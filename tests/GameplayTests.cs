@@ -85,6 +85,12 @@ public class GameplayTests : GameTest
         Do("key S");
         Assert.Equal(x + 1 / 60f, Player.transform.position.x, 0.001);
         Assert.True(Player.transform.position.z > z);
+        z = Player.transform.position.z;
+        Do("tap btnleftDn", "wait 7");
+        Assert.InRange(Player.transform.position.x, -6.52f, -6.5f);
+        Assert.Equal(z + 8 * 7, Player.transform.position.z, 0.5);
+        Do("tap btnleftUp", "tap btnRightDn", "wait 1");
+        Assert.Equal(-5.5, Player.transform.position.x, 0.05);
     }
 
     [Fact]
@@ -153,7 +159,7 @@ public class GameplayTests : GameTest
         for (int kill = 1; kill <= 2; kill++) Shoot(Spawn(Player.EnemyCar[0]), true, 3);
         Assert.Equal("0", Manager.enemyText.text);
         Assert.NotNull(Obj("panal_compleate"));
-        Assert.Equal((2, 1), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("un_lock")));
+        Assert.Equal((2, 2), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("un_lock")));
         Do("tap next_btn", "wait 4.1");
         Assert.Equal("4", Get<Text>("enemyText").text);
         Do("tap Restart", "wait 0.1");
@@ -161,6 +167,11 @@ public class GameplayTests : GameTest
         Assert.NotNull(Obj("selectControlpanal"));
         Do("tap menue", "wait 0.1");
         Assert.Equal(1, Application.loadedLevel);
+        // Replaying an earlier level keeps the progress the menu unlocks by.
+        Do("tap btn_play", "tap btn_mode career", "tap btn_inviroment city", "tap btn_level 1", "wait 5.1", "tap menue", "wait 0.1");
+        Do("tap btn_play", "tap btn_mode career", "tap btn_inviroment city");
+        Assert.Null(Obj("level_lock1"));
+        Assert.NotNull(Obj("level_lock2"));
     }
 
     [Fact]
@@ -233,15 +244,18 @@ public class GameplayTests : GameTest
         Assert.Equal(speed + 0.5f, Player.speed);
     }
 
-    [Fact]
-    public void ARewardedVideoSkipsTheLevel()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ARewardedVideoSkipsTheLevel(bool paused)
     {
         Play(level: 4);
+        if (paused) Do("key Escape");
         Do("tap wachVedioAdd");
         Assert.NotNull(Obj("loading_img"));
         Do("wait 4.1");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Equal(5, PlayerPrefs.GetInt("level"));
+        Assert.Equal((5, 5), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("un_lock")));
     }
 
     [Fact]

@@ -55,9 +55,10 @@ public class GarageTests : GameTest
         float before = camera.eulerAngles.y;
         Do("wait 1");
         Assert.Equal(20, camera.eulerAngles.y - before, 0.1);
+        float orbited = camera.eulerAngles.y;
         Do("drag 10 -5");
         Assert.Equal(10, camera.eulerAngles.x, 0.1);
-        Assert.Equal(10.33, camera.eulerAngles.y, 0.1);
+        Assert.Equal(orbited + 10.33, camera.eulerAngles.y, 0.1);
         Assert.Equal(10, Vector3.Distance(camera.position, car.position), 0.01);
     }
 }

@@ -92,7 +92,7 @@ public class MenuTests : GameTest
     public void CareerOpensEnvironmentsByTheSavedLevel(int level, bool desert, bool beach, bool night)
     {
         ToMenu();
-        PlayerPrefs.SetInt("level", level);
+        PlayerPrefs.SetInt("un_lock", level);
         Do("tap btn_play", "tap btn_mode career");
         Assert.Equal(new[] { true, desert, beach, night }, new[] { "city", "desert", "beach", "night" }.Select(n => Get<Button>(n).interactable));
     }
@@ -105,7 +105,7 @@ public class MenuTests : GameTest
     public void CareerLevelsUnlockUpToTheSavedLevel(string environment, int level, int unlocked)
     {
         ToMenu();
-        PlayerPrefs.SetInt("level", level);
+        PlayerPrefs.SetInt("un_lock", level);
         Do("tap btn_play", "tap btn_mode career", "tap btn_inviroment " + environment);
         Assert.Equal(Enumerable.Range(1, 10).Select(i => i > unlocked), Enumerable.Range(1, 10).Select(i => Obj("level_lock" + i) != null));
     }

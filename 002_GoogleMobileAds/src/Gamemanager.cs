@@ -228,7 +228,7 @@ public class Gamemanager : MonoBehaviour
         int utlock = PlayerPrefs.GetInt("un_lock");
         if (level_loaded >= utlock)
         {
-            PlayerPrefs.SetInt("un_lock", utlock + 1);
+            PlayerPrefs.SetInt("un_lock", level_loaded + 1);
 
         }
 
@@ -525,11 +525,13 @@ public class Gamemanager : MonoBehaviour
     public void wachVedioAdd()
     {
         // The level is skipped only if a rewarded video is ready; the skip follows four seconds
-        // later regardless of how the ad ends.
+        // later regardless of how the ad ends. Time scale is restored first so Invoke fires from
+        // the pause and failure panels.
         if (Advertisement.IsReady("rewardedVideo"))
         {
             AdsManager.Instance.ShowUnityRewardedVideo();
             loading_img.SetActive(true);
+            Time.timeScale = 1;
             Invoke("skipLevel", 4);
         }
 
@@ -540,6 +542,10 @@ public class Gamemanager : MonoBehaviour
         Time.timeScale = 1;
         level_count = PlayerPrefs.GetInt("level");
         PlayerPrefs.SetInt("level", level_count + 1);
+        if (level_count >= PlayerPrefs.GetInt("un_lock"))
+        {
+            PlayerPrefs.SetInt("un_lock", level_count + 1);
+        }
         Application.LoadLevel(1);
 
 

@@ -266,24 +266,25 @@ public class NewManMenue : MonoBehaviour {
 
 
             print("kia hal h ju");
-            // City unlocks button i when i < level. For level 4, buttons 1 to 3 are unlocked.
-            if (enviroment == "city" && i < PlayerPrefs.GetInt("level"))
+            // City unlocks button i when i < un_lock, the saved progress. For 4, buttons 1 to 3 are
+            // unlocked.
+            if (enviroment == "city" && i < PlayerPrefs.GetInt("un_lock"))
             {
                 level_lock[i-1].SetActive(false);
             }
-            // The offsets 10, 20 and 30 shift the global level into each setting. For level 14 in
+            // The offsets 10, 20 and 30 shift the global level into each setting. For progress 14 in
             // desert, 14 - 10 = 4, so buttons 1 to 3 are unlocked.
-            if (enviroment == "desert" && PlayerPrefs.GetInt("level") - 10 > i)
+            if (enviroment == "desert" && PlayerPrefs.GetInt("un_lock") - 10 > i)
             {
                 level_lock[i - 1].SetActive(false);
 
             }
-            if (enviroment == "beach" && PlayerPrefs.GetInt("level") - 20 > i)
+            if (enviroment == "beach" && PlayerPrefs.GetInt("un_lock") - 20 > i)
             {
                 level_lock[i - 1].SetActive(false);
 
             }
-            if(enviroment == "night" && PlayerPrefs.GetInt("level") - 30 > i)
+            if(enviroment == "night" && PlayerPrefs.GetInt("un_lock") - 30 > i)
             {
                 level_lock[i - 1].SetActive(false);
 
@@ -301,19 +302,19 @@ public class NewManMenue : MonoBehaviour {
         // only disables buttons, so earlier disables persist until another mode re-enables them.
         if (mode == "career")
         {
-            // Thresholds 11, 21 and 31 gate buttons 1, 2 and 3. With level 15, buttons 2 and 3 are
+            // Thresholds 11, 21 and 31 gate buttons 1, 2 and 3. With progress 15, buttons 2 and 3 are
             // disabled.
-            if (PlayerPrefs.GetInt("level") < 11)
+            if (PlayerPrefs.GetInt("un_lock") < 11)
             {
                 buttons[1].interactable = false;
 
             }
-            if (PlayerPrefs.GetInt("level") < 21)
+            if (PlayerPrefs.GetInt("un_lock") < 21)
             {
                 buttons[2].interactable = false;
 
             }
-            if (PlayerPrefs.GetInt("level") < 31)
+            if (PlayerPrefs.GetInt("un_lock") < 31)
             {
                 
                 buttons[3].interactable = false;

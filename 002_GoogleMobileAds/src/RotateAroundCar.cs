@@ -32,7 +32,7 @@ public class RotateAroundCar : MonoBehaviour
             xsign = 1;
         }
         // While touching, only moved touches rotate the view; otherwise it circles the target at
-        // 20 degrees per second.
+        // 20 degrees per second, and the stored yaw follows so a drag goes on from there.
         if (Input.GetMouseButton(0))
         {
             foreach(Touch t in Input.touches)
@@ -55,7 +55,10 @@ public class RotateAroundCar : MonoBehaviour
            
         }
          else
+         {
             transform.RotateAround(target.position, Vector3.up, 20 * Time.deltaTime);
+            x += 20 * Time.deltaTime;
+         }
     }
 
 

@@ -42,6 +42,15 @@ bool newrocket = true;
 		{
 			slider.SetActive(false);   
 		}
+		// Setting rocketlife refills the bar and starts rockettimer, which clears rocket after 5
+		// seconds.
+		if(rocketlife)
+		{
+			rocketlife =false;
+			StartCoroutine(rockettimer(5f));
+			slider.SetActive(true);
+			loadingBar.value = 1;
+		}
 	
 		// time is the fire-rate gate: firetimer reopens it after 0.2 s, allowing at most 5
 		// twin-gun volleys per second, and rockets wait 0.4 s.
@@ -62,15 +71,6 @@ bool newrocket = true;
 			}
 		}
 		
-		// Setting rocketlife refills the bar and starts rockettimer, which clears rocket after 5
-		// seconds.
-		if(rocketlife)
-		{
-			rocketlife =false;
-			StartCoroutine(rockettimer(5f));
-			slider.SetActive(true);
-			loadingBar.value = 1;
-		}
 	if(newrocket)
 	{
 		newrocket = false;
