@@ -317,10 +317,8 @@ public class AdsManager : MonoBehaviour
 	//Unity Ads------------------------------------------
 	private void InitializeUnityAds()
 	{
-		string gameId = null;
+		string gameId = UnityGameID;
 		bool testMode = false;
-		
-		gameId = UnityGameID;
 		
 		if (string.IsNullOrEmpty(gameId))
 		{
@@ -347,8 +345,7 @@ public class AdsManager : MonoBehaviour
 	
 	public void ShowUnityAds()
 	{
-		ShowAdPlacementContent ad = null;
-		ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+		ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
 		
 		if (ad != null) 
 		{

@@ -52,7 +52,6 @@ public class EnemyCar : MonoBehaviour
             }
         }
 
-        Vector3 forward = transform.TransformDirection(Vector3.forward);
         float distanceCar = transform.position.z - playerBody.position.z;
 
         if (traficSpeed > -1)
@@ -159,7 +158,6 @@ public class EnemyCar : MonoBehaviour
             {
                 if (transform.position.x > -6)
                 {
-                    int k = Random.Range(0, 1);
                     if (other.transform.position.x < transform.position.x)
                     {
                         turn = .5f;

@@ -350,8 +350,6 @@ public class Gamemanager : MonoBehaviour
 
     private void truckActive()
     {
-        int k = Random.Range(0, truckBody.Length);
-
         // The stored car index must be inside truckBody, or this throws.
         int i = PlayerPrefs.GetInt("truckSelected");
         truckBody[i].SetActive(true);

@@ -341,15 +341,13 @@ public class NewManMenue : MonoBehaviour {
     /// </summary>
     public void musicVolume()
     {
-        float volume = musicSlider.value;
-        PlayerPrefs.SetFloat("musicvolume", volume);
+        PlayerPrefs.SetFloat("musicvolume", musicSlider.value);
         musicAudioSource.volume = PlayerPrefs.GetFloat("musicvolume");
     }
 
     public void soundVolume()
     {
-        float volume = soundSlider.value;
-        PlayerPrefs.SetFloat("soundVolume", volume);
+        PlayerPrefs.SetFloat("soundVolume", soundSlider.value);
         sound.volume = PlayerPrefs.GetFloat("soundVolume");
     }
 

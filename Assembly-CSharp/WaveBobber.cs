@@ -15,10 +15,9 @@ public partial class WaveBobber : global::UnityEngine.MonoBehaviour
         }
         // One cycle takes about 0.63 seconds; height stays within 3.4 ± amplitude.
         yPos = amplitude * global::UnityEngine.Mathf.Sin(global::UnityEngine.Time.time * 10 + 1);
-        float y = yPos + 3.4f;
         // Vector3 is a struct, so copy it, change y, then assign it back.
         global::UnityEngine.Vector3 pos = this.transform.localPosition;
-        pos.y = y;
+        pos.y = yPos + 3.4f;
         this.transform.localPosition = pos;
     }
 

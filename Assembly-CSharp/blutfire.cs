@@ -80,15 +80,15 @@ bool newrocket = true;
 	}
    public void fire()
 	{
-	 GameObject bar = Instantiate(blut,new Vector3(blutPosition.transform.position.x,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity)as GameObject;
+	 Instantiate(blut,new Vector3(blutPosition.transform.position.x,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity);
 	 // Uses the second gun's x but the first gun's y and z, so both bullets spawn at the same
 	 // height and depth.
-	 GameObject bar1 = Instantiate(blut,new Vector3(blutPosition2.transform.position.x,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity)as GameObject;
+	 Instantiate(blut,new Vector3(blutPosition2.transform.position.x,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity);
 	}
 	  public void fireRocke()
 	{
 	 // The rocket spawns 0.788 units right of the second gun.
-	 GameObject rocketLuncher1 = Instantiate(rocketLuncher,new Vector3(blutPosition2.transform.position.x+0.788f,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity)as GameObject;
+	 Instantiate(rocketLuncher,new Vector3(blutPosition2.transform.position.x+0.788f,blutPosition.transform.position.y,blutPosition.transform.position.z),Quaternion.identity);
 	}
 	
 	IEnumerator firetimer(float sec)
