@@ -8,7 +8,7 @@ public partial class WaveBobber : global::UnityEngine.MonoBehaviour
     public void Update()
     {
         int i = 0;
-        while (i < 3)
+        while (i < scale.Length)
         {
             scale[i] = amplitude * global::UnityEngine.Mathf.Sin(global::UnityEngine.Time.time * 10 + 1);
             i++;

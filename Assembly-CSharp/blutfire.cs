@@ -42,12 +42,12 @@ bool newrocket = true;
 		{
 			slider.SetActive(false);   
 		}
-		// Setting rocketlife refills the bar and starts rockettimer, which clears rocket after 5
-		// seconds.
+		// Setting rocketlife refills the bar and starts rockettimer, which clears rocket after
+		// loadingTime seconds, as the bar empties.
 		if(rocketlife)
 		{
 			rocketlife =false;
-			StartCoroutine(rockettimer(5f));
+			StartCoroutine(rockettimer(loadingTime));
 			slider.SetActive(true);
 			loadingBar.value = 1;
 		}

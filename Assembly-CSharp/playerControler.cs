@@ -233,7 +233,7 @@ public class playerControler : MonoBehaviour {
 
     private void turning()//for button control
     {
-        if (leftTurn && playerBody.transform.position.x >= -6.5f)
+        if (leftTurn && playerBody.transform.position.x >= max_left)
         {
             transform.Translate(Turnspeed * -Time.deltaTime, 0, speed * Time.deltaTime); // to player
 
@@ -258,7 +258,7 @@ public class playerControler : MonoBehaviour {
         } //if pressed right button then right turn
         // With no turn held, or a turn held past its own side limit, the car only goes forward and
         // the body yaw eases back to 0 by 1 degree per frame.
-        if (!leftTurn && !rightTurn || rightTurn && playerBody.transform.position.x > 7 || leftTurn && playerBody.transform.position.x < -6.5f)
+        if (!leftTurn && !rightTurn || rightTurn && playerBody.transform.position.x > 7 || leftTurn && playerBody.transform.position.x < max_left)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + speed * Time.deltaTime);
             if (playerBody.transform.localRotation.y > 0)
