@@ -1,5 +1,7 @@
-[global::System.Serializable]
-public partial class WaveBobber : global::UnityEngine.MonoBehaviour
+using UnityEngine;
+
+[System.Serializable]
+public partial class WaveBobber : MonoBehaviour
 {
     public WaveBobber()
     {
@@ -10,13 +12,13 @@ public partial class WaveBobber : global::UnityEngine.MonoBehaviour
         int i = 0;
         while (i < scale.Length)
         {
-            scale[i] = amplitude * global::UnityEngine.Mathf.Sin(global::UnityEngine.Time.time * 10 + 1);
+            scale[i] = amplitude * Mathf.Sin(Time.time * 10 + 1);
             i++;
         }
         // One cycle takes about 0.63 seconds; height stays within 3.4 ± amplitude.
-        yPos = amplitude * global::UnityEngine.Mathf.Sin(global::UnityEngine.Time.time * 10 + 1);
+        yPos = amplitude * Mathf.Sin(Time.time * 10 + 1);
         // Vector3 is a struct, so copy it, change y, then assign it back.
-        global::UnityEngine.Vector3 pos = this.transform.localPosition;
+        Vector3 pos = this.transform.localPosition;
         pos.y = yPos + 3.4f;
         this.transform.localPosition = pos;
     }
