@@ -20,7 +20,7 @@ public class EnemyCar : MonoBehaviour
     private float distanceTravelled;
     public Transform fireefect;
     private bool player_collide;
-    private float differnce;
+    private float difference;
     private bool slowSpeed;
     private RaycastHit hit;
     private bool nextbomb;
@@ -62,13 +62,13 @@ public class EnemyCar : MonoBehaviour
             if (distanceCar < 15)//this condition if distance of trafic car is less 15m from player then trafic speed coationus exceeed the player
             {
                 slowSpeed = false;
-                differnce = traficSpeed;
+                difference = traficSpeed;
                 traficSpeed = player.speed + 25;
             }
             else if (distanceCar < 30 && player.accaratorDn == true) //this condition fail when player acclerator is up
             {
                 slowSpeed = false;
-                differnce = traficSpeed;
+                difference = traficSpeed;
                 traficSpeed = player.speed;
             }
             else if (distanceCar < 400 && traficSpeed > 60) //this condition it lower the speed from other cars

@@ -79,7 +79,7 @@ public class Gamemanager : MonoBehaviour
     public int steringActive;
     public GameObject[] Steering;
     public Material[] skybox;
-    private int enrmyleft;
+    private int enemyLeft;
     private bool acclerator_dwn_press;
     private bool volume_1;
     private int scorepoint;
@@ -217,7 +217,7 @@ public class Gamemanager : MonoBehaviour
         hit_sound.enabled = false;
         gamPlay_panal.SetActive(false);
 
-        StartCoroutine(winning_panealACT());
+        StartCoroutine(winning_panelACT());
 
         game_compleat = true;
         wakitaki_sound.Pause();
@@ -225,8 +225,8 @@ public class Gamemanager : MonoBehaviour
 
         // Progress unlocks only when beating the highest unlocked level, e.g. beating level 4 with
         // unlock 4 sets it to 5; replaying level 2 changes nothing.
-        int utlock = PlayerPrefs.GetInt("un_lock");
-        if (level_loaded >= utlock)
+        int unlock = PlayerPrefs.GetInt("un_lock");
+        if (level_loaded >= unlock)
         {
             PlayerPrefs.SetInt("un_lock", level_loaded + 1);
 
@@ -236,7 +236,7 @@ public class Gamemanager : MonoBehaviour
         StartCoroutine(gamfinish());
     }
 
-    private IEnumerator winning_panealACT()
+    private IEnumerator winning_panelACT()
     {
         yield return new WaitForSeconds(0);
         winning_panel.SetActive(true);
@@ -387,12 +387,12 @@ public class Gamemanager : MonoBehaviour
         if (level_loaded < 10)
         {
             enemyText.text = (level_loaded * 2).ToString();
-            enrmyleft = level_loaded * 2;
+            enemyLeft = level_loaded * 2;
         }
         else
         {
             enemyText.text = level_loaded.ToString();
-            enrmyleft = level_loaded;
+            enemyLeft = level_loaded;
         }
     }
 
@@ -455,9 +455,9 @@ public class Gamemanager : MonoBehaviour
         if (PlayerPrefs.GetString("mode") == "career")
         {
             enemyDestroiedCount++;
-            enrmyleft = enrmyleft - 1;
-            enemyText.text = enrmyleft.ToString();
-            if (enrmyleft == 0)
+            enemyLeft = enemyLeft - 1;
+            enemyText.text = enemyLeft.ToString();
+            if (enemyLeft == 0)
             {
                 playerSControl.gameCompleat();
             }

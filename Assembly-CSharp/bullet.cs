@@ -15,7 +15,7 @@ public class bullet : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(Destorybllut(2.5f));
+        StartCoroutine(Destoryblut(2.5f));
         player = GameObject.Find("player").GetComponent<playerControler>();
         sound = GetComponent<AudioSource>();
       // Bullet speed is the player's speed at spawn plus 100, so a shot fired at speed 80 travels
@@ -51,7 +51,7 @@ public class bullet : MonoBehaviour
             Destroy(gameObject);
         }
     }
-    IEnumerator Destorybllut(float sec)
+    IEnumerator Destoryblut(float sec)
     {
         yield return new WaitForSeconds(sec);
         Destroy(gameObject);

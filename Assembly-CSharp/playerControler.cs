@@ -44,7 +44,7 @@ public class playerControler : MonoBehaviour {
     public bool gamecompleat;							//flag for game compleat
     bool coininstance, bombinstance;					//flags for the coin and bomb instancation on the track
     // Use this for initialization
-    float secomdPosition, difference, firstPosition;
+    float secondPosition, difference, firstPosition;
     void Start () {
         gamemanager = GameObject.Find("Game manager").GetComponent<Gamemanager>();
         hit_sound = GetComponent<AudioSource>();
@@ -306,12 +306,12 @@ public class playerControler : MonoBehaviour {
         int j = Random.Range(0, target.Length);
         Instantiate(trafic[i], new Vector3(target[j].position.x, 0, target[j].position.z), Quaternion.identity);//instantiate new traffic car on the particular position
         newtrafic = true;
-        StartCoroutine(trafic_instsnshate(sec));
+        StartCoroutine(trafic_time(sec));
     }
     /// <summary>
     /// Clears newtrafic after the delay so the next car can spawn.
     /// </summary>
-    IEnumerator trafic_instsnshate(float sec)
+    IEnumerator trafic_time(float sec)
     {
         yield return new WaitForSeconds(sec);
         newtrafic = false;
@@ -403,9 +403,9 @@ public class playerControler : MonoBehaviour {
     {
         // A tilt change smaller than 0.005 between frames leaves the wheel unchanged, which
         // filters out jitter.
-        secomdPosition = Input.acceleration.x;
-        difference = secomdPosition - firstPosition;
-        firstPosition = secomdPosition;
+        secondPosition = Input.acceleration.x;
+        difference = secondPosition - firstPosition;
+        firstPosition = secondPosition;
         if (difference > 0.005f)
         {
             steering[DB].transform.rotation = transform.rotation * Quaternion.Euler(0, 0, -Input.acceleration.x * 70);

@@ -10,7 +10,7 @@ public class road_new : MonoBehaviour
     public Transform[] road_night;
     public Transform target_road;
     public Transform startPos;
-    private float distancre;
+    private float distance;
     private int i;
     /// <summary>
     /// A new road piece is added every 400 units travelled from startPos, first at 297.
@@ -32,8 +32,8 @@ public class road_new : MonoBehaviour
             print("kuch to ha");
         }
             //makes you able to drive for infinite time
-            distancre = Vector3.Distance(startPos.position, transform.position);
-            if (distancre > newDistance)
+            distance = Vector3.Distance(startPos.position, transform.position);
+            if (distance > newDistance)
             {
                 newDistance = newDistance + 400;
                 newRoad();
