@@ -110,9 +110,9 @@ public class Car_selection : MonoBehaviour
 
         // The key is the stored int under "unlock" followed by the index, so with that value 0 and
         // index 2 the key is "02".
-        string text = PlayerPrefs.GetInt("unlock") + i.ToString();
-        print("car.." + text);
-        if (PlayerPrefs.GetInt(text) > 0)
+        string key = PlayerPrefs.GetInt("unlock") + i.ToString();
+        print("car.." + key);
+        if (PlayerPrefs.GetInt(key) > 0)
         {
             Buy.SetActive(false);
             LockBtn.SetActive(false);
@@ -139,8 +139,8 @@ public class Car_selection : MonoBehaviour
         // car 1.
         if (PlayerPrefs.GetInt("totalScore") > 1000 * selected_index)
         {
-            string text = PlayerPrefs.GetInt("unlock") + selected_index.ToString();
-            PlayerPrefs.SetInt(text, 1);
+            string key = PlayerPrefs.GetInt("unlock") + selected_index.ToString();
+            PlayerPrefs.SetInt(key, 1);
 
             PlayerPrefs.SetInt("totalScore", PlayerPrefs.GetInt("totalScore") - (1000 * selected_index));
 

@@ -187,11 +187,11 @@ public class NewManMenue : MonoBehaviour {
 
     }
 
-    public void btn_level(int a)
+    public void btn_level(int level)
     {
         
         
-        PlayerPrefs.SetInt("level", a);
+        PlayerPrefs.SetInt("level", level);
 
         panel_loading.SetActive(true);
         Invoke("openGameplay",5);

@@ -11,7 +11,7 @@ public GameObject blutPosition;
 public GameObject blutPosition2;
 playerControler player;
 private bool fireOn;
-private bool time = true;
+private bool canFire = true;
 public bool rocket;
 
 public Transform roketgun;
@@ -52,17 +52,17 @@ bool newrocket = true;
 			loadingBar.value = 1;
 		}
 	
-		// time is the fire-rate gate: firetimer reopens it after 0.2 s, allowing at most 5
+		// canFire is the fire-rate gate: firetimer reopens it after 0.2 s, allowing at most 5
 		// twin-gun volleys per second, and rockets wait 0.4 s.
-		if(fireOn && time && !player.gameover &&!rocket&&!player.gamecompleat)
+		if(fireOn && canFire && !player.gameover &&!rocket&&!player.gamecompleat)
 		{
-			time = false;
+			canFire = false;
 			fire();
 			StartCoroutine(firetimer(0.2f));
 		}
-		else if( fireOn && rocket && !player.gameover && time && !player.gamecompleat)
+		else if( fireOn && rocket && !player.gameover && canFire && !player.gamecompleat)
 		{
-			time= false;
+			canFire= false;
 			fireRocke();
 			StartCoroutine(firerockettimer(0.4f));
 			if(rocketlife)
@@ -94,12 +94,12 @@ bool newrocket = true;
 	IEnumerator firetimer(float sec)
 	{
 		yield return new WaitForSeconds(sec);
-		time = true;
+		canFire = true;
 	}
 	IEnumerator firerockettimer(float sec)
 	{
 		yield return new WaitForSeconds(sec);
-		time = true;
+		canFire = true;
 	}
 	IEnumerator rockettimer(float sec)
 	{

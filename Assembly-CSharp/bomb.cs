@@ -27,7 +27,7 @@ bool collision;
 			Destroy (gameObject);
 		// Once the bomb is behind the player in z, it is destroyed after 2 seconds.
 		if (transform.position.z < playerB.position.z)
-			StartCoroutine (DestoryCoin (2));
+			StartCoroutine (DestoryBomb (2));
 	}
 	void OnTriggerEnter (Collider other)
 	{
@@ -51,7 +51,7 @@ bool collision;
 			gamemanager.gameover ();
 		}
 	}
-	IEnumerator DestoryCoin (float sec)
+	IEnumerator DestoryBomb (float sec)
 	{
 		yield return new WaitForSeconds (sec);
 		Destroy (this.gameObject);
